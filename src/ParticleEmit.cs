@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class ParticleEmit : MonoBehaviour {
+	
+	ParticleEmitter[] emitters;
+	
+	void Awake(){
+		emitters = GetComponentsInChildren<ParticleEmitter>();
+	}
+	
+	/// <summary>
+	/// This runs on every enable, so a pooled effect fires again each time it is spawned.
+	/// </summary>
+	void OnEnable(){
+		StartEmit();
+		StopEmit();
+	}
+
+	void StartEmit(){
+		foreach(ParticleEmitter emitter in emitters){
+			emitter.emit = true;
+		}
+	}
+
+	void StopEmit(){
+		foreach(ParticleEmitter emitter in emitters){
+			emitter.emit = false;
+		}
+	}
+}
