@@ -1,5 +1,14 @@
 using UnityEngine;
 
+/// <summary>
+/// LeTang is the default build; GooglePlay is the build with AdMob and the Google Play store.
+/// </summary>
+public enum Version
+{
+	LeTang,
+	GooglePlay,
+}
+
 public class AD : MonoBehaviour {
 	public static bool bannerShowed, hideAdmob;
 	public static bool removeAD;
@@ -122,6 +131,7 @@ public class AD : MonoBehaviour {
 	}
 
 	public static void ShowFirstFullScreenAD(){
+		ShowSecondFullScreenAD();
 	}
 
 	public static void ShowSecondFullScreenAD(){

@@ -121,6 +121,7 @@ public class Gun : MonoBehaviour
 		else 
 		{
 			timeCount = interval;
+			StopGunFire();
 		}
 	}
 	
@@ -164,6 +165,7 @@ public class Gun : MonoBehaviour
 			if (bulletInMagzine > 0)
 			{
 				ShootSomething();
+				PoolManager.Pools["Pool"].Spawn(bullet, spawnPoint.position, spawnPoint.rotation);
 				
 				BulletReduce();
 				//Play ANimation

@@ -4,6 +4,12 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 using UnityEngine.Purchasing;
 
+public enum IAP_PRODUCT
+{
+	COINS_400,
+	COINS_1500,
+	COINS_5000,
+}
 
 public class IAPManager : MonoBehaviour, IStoreListener
 {

@@ -143,6 +143,15 @@ public class MenuManager : MonoBehaviour {
 		print("Enter Menu State ---- " + state);
 	}
 	
+	/// <summary>
+	/// The welcome menu's agree button: the player agrees to the license, once for good.
+	/// </summary>
+	public static void AgreeLicense()
+	{
+		PlayerPrefs.SetInt("AgreeLicense", 1);
+		EnterMenuState(MenuState.MainMenu);
+	}
+	
 	static void HideAllPanel()
 	{
 		if (_mainMenu && _mainMenu.Showed)

@@ -1,5 +1,12 @@
 using UnityEngine;
 
+public enum PlayerState
+{
+	Idle,
+	Fire,
+	Reload,
+}
+
 public class Player : MonoBehaviour {
 	
 	public static PlayerState state;

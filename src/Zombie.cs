@@ -1,6 +1,20 @@
 using UnityEngine;
 
 
+public enum ZombieState
+{
+	Walking,
+	Attack,
+	Hitten,
+	Over,
+}
+
+public enum Gender
+{
+	Male,
+	Female,
+}
+
 [RequireComponent(typeof(ZombieAnim))]
 public class Zombie : MonoBehaviour {
 
@@ -61,7 +75,7 @@ public class Zombie : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		if(GameManager.currentState == GameState.Go){
+		if(GameManager.currentState == GameState.GameRunning){
 			if(_target){
 				if(state != ZombieState.Over){
 					Vector3 targetVector = _targetPosition - _myTrans.position;

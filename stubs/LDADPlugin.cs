@@ -1,0 +1,10 @@
+// Stand-in for the LDAD full-screen ad plug-in: no ad network here; it prints the request.
+using UnityEngine;
+
+public class LDADPlugin {
+	public static readonly LDADPlugin Instance = new LDADPlugin();
+
+	public void DoShow(){
+		Debug.Log("LDAD: full-screen ad shown");
+	}
+}
