@@ -125,7 +125,11 @@ public class AD : MonoBehaviour {
 			}else{
 				// The first full-screen ad of each session goes to LDAD.
 				firstAdShown = true;
-				LDADPlugin.Instance.DoShow();
+				if(LDADPlugin.Instance != null){
+					LDADPlugin.Instance.DoShow();
+				}else{
+					Debug.Log ("LDAD Not Found");
+				}
 			}
 		}
 	}

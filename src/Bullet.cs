@@ -13,6 +13,10 @@ public class Bullet : MonoBehaviour
 	void Start()
 	{
 		_myTrans = transform;
+	}
+	
+	void OnSpawned()
+	{
 		Invoke("SelfDestroy", lifeTime);
 	}
 	

@@ -164,7 +164,7 @@ public class GunData : MonoBehaviour {
 
 	public void UpgradeFireRate(out bool reachMaxLevel){
 		reachMaxLevel = false;
-		if(DataManager.coins > (price / 20)){
+		if(DataManager.coins >= (price / 20)){
 			// The clamped result overwrites the increment, so the level never exceeds
 			// totalLevel-1.
 			lvFireRate = Mathf.Clamp(lvFireRate += 1, 0, totalLevel - 1);
@@ -185,7 +185,7 @@ public class GunData : MonoBehaviour {
 	
 	public void UpgradeDamage(out bool reachMaxLevel){
 		reachMaxLevel = false;
-		if(DataManager.coins > (price / 20)){
+		if(DataManager.coins >= (price / 20)){
 			
 			lvDamage = Mathf.Clamp(lvDamage += 1, 0, totalLevel - 1);
 			PlayerPrefs.SetInt(gunName + "_LvDamage", lvDamage);
@@ -203,7 +203,7 @@ public class GunData : MonoBehaviour {
 
 	public void UpgradeReloading(out bool reachMaxLevel){
 		reachMaxLevel = false;
-		if(DataManager.coins > (price / 20)){
+		if(DataManager.coins >= (price / 20)){
 		
 			lvReloading = Mathf.Clamp(lvReloading += 1, 0, totalLevel - 1);	
 			PlayerPrefs.SetInt(gunName + "_LvReloading", lvReloading);
@@ -221,7 +221,7 @@ public class GunData : MonoBehaviour {
 	
 	public void UpgradeMagzine(out bool reachMaxLevel){
 		reachMaxLevel = false;
-		if(DataManager.coins > (price / 20)){
+		if(DataManager.coins >= (price / 20)){
 			
 			lvMagzine = Mathf.Clamp(lvMagzine += 1, 0, totalLevel - 1);
 			PlayerPrefs.SetInt(gunName + "_LvMagzine", lvMagzine);

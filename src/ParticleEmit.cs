@@ -13,7 +13,7 @@ public class ParticleEmit : MonoBehaviour {
 	/// </summary>
 	void OnEnable(){
 		StartEmit();
-		StopEmit();
+		Invoke("StopEmit", 0.1f);
 	}
 
 	void StartEmit(){

@@ -137,6 +137,7 @@ public class Zombie : MonoBehaviour {
 			DataManager.AddScore(scoreValue);
 			DataManager.AddKilledZombie(1);
 			PropsManager.Spawn(_myTrans.position);
+			CancelInvoke();
 			Invoke("SelfDestroy",3);
 			ZombieManager.ReduceZombieCount();
 		}

@@ -51,14 +51,13 @@ namespace UnityEngine {
 	}
 
 	public class ParticleEmitter : Component {
+		public bool emit;
 		bool emitting;
 
-		public bool emit {
-			get { return emitting; }
-			set {
-				if (value && !emitting) Debug.Log(gameObject.name + " emits");
-				emitting = value;
-			}
+		// Particles come out at the frame's end, only while emit is on then.
+		internal void Emit(){
+			if (emit && !emitting) Debug.Log(gameObject.name + " emits");
+			emitting = emit;
 		}
 	}
 

@@ -159,6 +159,12 @@ public class JobTests : GameTest {
 		Program.Run(0.3f);
 		Assert.Equal(1, DataManager.health);
 		Assert.True(Under(Scenes.display.labelParentGamePlaying, "Blood Splatter(Clone)"));
+		// Killed before its hit lands, a zombie does no harm.
+		Zombie killed = Spawn(Scenes.waves.zombies[0], 0, 0).GetComponent<Zombie>();
+		Program.Run(0.3f);
+		killed.ReduceHealth(100);
+		Program.Run(0.4f);
+		Assert.Equal(1, DataManager.health);
 
 		DataManager.health = 1;
 		Spawn(Scenes.waves.zombies[0], 0, 0);
@@ -298,8 +304,19 @@ public class JobTests : GameTest {
 	[Fact]
 	public void FullScreenAdsAtMostOnceIn15sFirstToLdadThenOneInFiveAndNoneOnceRemoved(){
 		Load();
-		// As at the app's start: no full-screen ad shown yet.
-		typeof(AD).GetField("firstAdShown", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		// As at the app's start: no full-screen ad shown yet; the first goes nowhere without LDAD.
+		FieldInfo firstAdShown = typeof(AD).GetField("firstAdShown", BindingFlags.NonPublic | BindingFlags.Static);
+		firstAdShown.SetValue(null, false);
+		LDADPlugin plugin = LDADPlugin.Instance;
+		LDADPlugin.Instance = null;
+		Host.Frame(16);
+		try {
+			AD.ShowFullScreenAD();
+		} finally {
+			LDADPlugin.Instance = plugin;
+		}
+		Assert.Contains("LDAD Not Found", Log);
+		firstAdShown.SetValue(null, false);
 		string shown = "";
 		for (int i = 0; i < 7; i++){
 			Host.Frame(16);
@@ -339,5 +356,9 @@ public class JobTests : GameTest {
 		Assert.Contains("Sparks emits", Log);
 		Program.Run(2);
 		Assert.False(Spawned(missing));
+		// A bullet back from the pool has its life again.
+		Transform again = Spawn(prefab, 3, 0);
+		Program.Run(2.1f);
+		Assert.False(Spawned(again));
 	}
 }

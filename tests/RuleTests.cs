@@ -13,12 +13,11 @@ public class RuleTests : GameTest {
 		bool top;
 		DataManager.AddCoin(75);
 		shotgun.UpgradeFireRate(out top);
-		Assert.Equal(0, shotgun.LvFireRate);
+		shotgun.UpgradeFireRate(out top);
+		Assert.Equal(1, shotgun.LvFireRate);
 		Assert.True(Under(Scenes.display.labelParentWeapon, "Not Enough Coins(Clone)"));
 
-		shotgun.UpgradeFireRate(out top);
 		DataManager.AddCoin(1000);
-		shotgun.UpgradeFireRate(out top);
 		Assert.Equal(2.5f, shotgun.FireRate);
 		Assert.Equal("2.5", shotgun.labelFireRate.text);
 		for (int i = 0; i < 3; i++){
