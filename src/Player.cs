@@ -22,7 +22,7 @@ public class Player : MonoBehaviour {
 		originalPos = myTrans.localPosition;
 	}
 	
-	void OnEnalbe(){
+	void OnEnable(){
 
 	}
 
