@@ -231,8 +231,8 @@ public class Gun : MonoBehaviour
 	//Shooting
 	public virtual void ShootSomething()
 	{
-		Vector3 middelScreen = new Vector3(Screen.width/2f, Screen.height/2f, 100);
-		Ray ray =  Camera.main.ScreenPointToRay(middelScreen);
+		Vector3 middleScreen = new Vector3(Screen.width/2f, Screen.height/2f, 100);
+		Ray ray =  Camera.main.ScreenPointToRay(middleScreen);
 				
 		
 		RaycastHit hit;
@@ -261,8 +261,8 @@ public class Gun : MonoBehaviour
 	
 	void SetCrossHair()
 	{
-		Vector3 middelScreen = new Vector3(Screen.width/2f, Screen.height/2f, 100);
-		Ray ray =  Camera.main.ScreenPointToRay(middelScreen);
+		Vector3 middleScreen = new Vector3(Screen.width/2f, Screen.height/2f, 100);
+		Ray ray =  Camera.main.ScreenPointToRay(middleScreen);
 		
 		RaycastHit hit;
 		if (Physics.Raycast(ray, out hit, Mathf.Infinity, layerMask.value))

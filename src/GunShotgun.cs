@@ -7,8 +7,8 @@ public class GunShotgun : Gun {
 	/// which gives the spread. Each zombie hit takes full Damage and counts as one bullet hit.
 	/// </summary>
 	public override void ShootSomething(){
-		Vector3 nPoint = new Vector3(Screen.width / 2f, Screen.height / 2f, 100);
-		Ray ray = Camera.main.ScreenPointToRay (nPoint);
+		Vector3 middleScreen = new Vector3(Screen.width / 2f, Screen.height / 2f, 100);
+		Ray ray = Camera.main.ScreenPointToRay (middleScreen);
 		RaycastHit[] hits = Physics.SphereCastAll(ray,0.3f,Mathf.Infinity, layerMask.value);
 		foreach(RaycastHit hit in hits){
 			if(hit.collider.CompareTag("Zombie")){
