@@ -42,7 +42,7 @@ public class AD : MonoBehaviour {
 		// Cleared at every start. While it is 1, an interstitial that hides, is clicked or fails
 		// quits the app.
 		PlayerPrefs.SetInt("ExitGame", 0);
-		Heyzap.HZInterstitialAd.AdDisplayListener listener = 
+		Heyzap.HZInterstitialAd.AdDisplayListener interstitialListener = 
 			delegate(string adState, string adTag) { 
 			if ( adState.Equals("show") ) {}
 			if ( adState.Equals("hide") ){
@@ -73,9 +73,9 @@ public class AD : MonoBehaviour {
 			if ( adState.Equals("audio_starting") ) {}
 			if ( adState.Equals("audio_finished") ) {}
 		};
-		Heyzap.HZInterstitialAd.SetDisplayListener( listener );
+		Heyzap.HZInterstitialAd.SetDisplayListener( interstitialListener );
 		
-		Heyzap.HZIncentivizedAd.AdDisplayListener listener2 = 
+		Heyzap.HZIncentivizedAd.AdDisplayListener incentivizedListener = 
 			delegate(string adState, string adTag) { 
 			if ( adState.Equals("show") ) {}
 			if ( adState.Equals("hide") ){}
@@ -93,7 +93,7 @@ public class AD : MonoBehaviour {
 			if ( adState.Equals("incentivized_result_incomplete") ){}
 			
 		};
-		Heyzap.HZIncentivizedAd.SetDisplayListener( listener2 );
+		Heyzap.HZIncentivizedAd.SetDisplayListener( incentivizedListener );
 	}
 
 	public static void ShowFullScreenAD(){
