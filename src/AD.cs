@@ -112,11 +112,7 @@ public class AD : MonoBehaviour {
 				int LDADCounter = PlayerPrefs.GetInt("LDADCounter", 4);
 				if (LDADCounter <= 0){
 					PlayerPrefs.SetInt("LDADCounter", 4);
-					if(LDADPlugin.Instance != null){
-						LDADPlugin.Instance.DoShow();
-					}else{
-						Debug.Log ("LDAD Not Found");
-					}
+					ShowLDADFullScreenAD();
 				}else{
 					LDADCounter--;
 					PlayerPrefs.SetInt("LDADCounter", LDADCounter);
@@ -125,12 +121,16 @@ public class AD : MonoBehaviour {
 			}else{
 				// The first full-screen ad of each session goes to LDAD.
 				firstAdShown = true;
-				if(LDADPlugin.Instance != null){
-					LDADPlugin.Instance.DoShow();
-				}else{
-					Debug.Log ("LDAD Not Found");
-				}
+				ShowLDADFullScreenAD();
 			}
+		}
+	}
+
+	static void ShowLDADFullScreenAD(){
+		if(LDADPlugin.Instance != null){
+			LDADPlugin.Instance.DoShow();
+		}else{
+			Debug.Log ("LDAD Not Found");
 		}
 	}
 
